@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class IncentiveRate : MonoBehaviour {
+
+	// Use this for initialization
+	void Awake () {
+		
+	}
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+
+	/// <summary>
+	/// The 1000 coins go to the coincollected key, not the coins key GameData uses; 250 becomes
+	/// 1250.
+	/// </summary>
+	public void Clicked(){
+
+		Application.OpenURL ("https://itunes.apple.com/app/idYOUR_APP_ID");
+		PlayerPrefs.SetInt ("AlreadyRated", 1);
+		PlayerPrefs.Save ();
+		PlayerPrefs.SetInt("coincollected",PlayerPrefs.GetInt("coincollected")+1000);
+		PlayerPrefs.Save ();
+		// Both values are saved before the button hides.
+		gameObject.SetActive (false);
+	}
+}
