@@ -410,12 +410,12 @@ public class GamePlay : MonoBehaviour
                     ((TouchableControl)touchController.touchZones[5]).disableGui = false;
                     ((TouchableControl)touchController.touchZones[6]).disableGui = false;
                     touchController.sticks[0].enableGetAxis = true;
-                    touchController.touchZones[1].enableGetKey = true;
-                    touchController.touchZones[2].enableGetKey = true;
-                    touchController.touchZones[3].enableGetKey = true;
-                    touchController.touchZones[4].enableGetKey = true;
-                    touchController.touchZones[5].enableGetKey = true;
-                    touchController.touchZones[6].enableGetKey = true;
+                    touchController.touchZones[1].enableGetButton = true;
+                    touchController.touchZones[2].enableGetButton = true;
+                    touchController.touchZones[3].enableGetButton = true;
+                    touchController.touchZones[4].enableGetButton = true;
+                    touchController.touchZones[5].enableGetButton = true;
+                    touchController.touchZones[6].enableGetButton = true;
                     soundmanager.btnClickSound();
                 }
                 break;

@@ -42,7 +42,7 @@ public class HeliGenObj : MonoBehaviour
         {
             // genObjectCount counts one entry's spawns across every helicopter entry, capping how
             // many that entry ever produces.
-            if ((ObjectActive[i].genObjectCount <= ObjectActive[i].numOfObject))
+            if ((ObjectActive[i].genObjectCount < ObjectActive[i].numOfObject))
             {
                 GameObject Objectclone = Instantiate(ObjectActive[i].genObject, ObjectActive[i].genposition.transform.position, Quaternion.identity) as GameObject;
 

@@ -28,6 +28,7 @@ public class InstructionController : MonoBehaviour
 			playclip = 0;
 			source.clip = instructionclip [playclip];
 			source.Play ();
+			playclip++;
 		}
 	}
 	void Update ()
