@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using VacuumShaders.TerrainToMesh;
 using UnityEngine.Advertisements;
 
 /// <summary>
