@@ -40,7 +40,9 @@ public class MenuTests
         Assert.Contains("XPBar  slider 1", g.Look);
         g.Do("click btnClose");
         Assert.Contains("FirstMenu", g.Look);
-        g.Do("click btnPlay", "click Gun2Btn", "click btnSelect");
+        g.Do("click btnPlay");
+        Assert.Contains("GunName  \"Pistol\"", g.Look);
+        g.Do("click Gun2Btn", "click btnSelect");
         Assert.Contains("LevelSelection", g.Look);
         Assert.Equal(3, g.Call("GameData", "GetCurrentGunIndex"));
     }
@@ -145,6 +147,9 @@ public class MenuTests
     public void LanguageIsChosenSavedAndTranslated()
     {
         var g = new Game();
+        g.Do("slide LanguageDropdown 7");
+        Assert.Equal(0, g.Pref("Language"));
+        Assert.Contains("language English", g.Look);
         g.Do("slide LanguageDropdown 4");
         Assert.Contains("language Spanish", g.Look);
         Assert.Equal("Jugar", g.Call("I2.Loc.ScriptLocalization", "Get", "Play"));
@@ -167,14 +172,17 @@ public class MenuTests
         Assert.DoesNotContain("MoreGamesIcon", g.Look);
         g = new Game(restart: true);
         Assert.Contains("MoreGamesIcon  image 10x10", g.Look);
+        g.Call("UnityEngine.PlayerPrefs", "SetInt", "coincollected", 250);
         Assert.Contains("open https://itunes.apple.com/app/idYOUR_APP_ID", g.Do("click btnRateForCoins"));
-        Assert.Equal(1000, g.Pref("coincollected"));
+        Assert.Equal(1250, g.Pref("coincollected"));
         Assert.DoesNotContain("IncentivePopup", g.Look);
         g.Do("wait 15");
         Assert.Contains("MoreGamesIcon  image 70x70", g.Look);
         Assert.Contains("open https://play.google.com/store/apps/details?id=com.samplestudio.game7", g.Do("click MoreGamesIcon"));
+        g.Do("wait 75");
+        Assert.Contains("MoreGamesIcon  image 10x10", g.Look);
         g.Do("send MoreGamesIcon BeginDrag", "mouse 100 200", "send MoreGamesIcon Drag");
-        Assert.Contains("MoreGamesIcon  at (100.0, 200.0, 0.0)  image 70x70  [button off]", g.Look);
+        Assert.Contains("MoreGamesIcon  at (100.0, 200.0, 0.0)  image 10x10  [button off]", g.Look);
         g.Do("send MoreGamesIcon EndDrag", "click btnCross");
         Assert.DoesNotContain("MoreGamesIcon", g.Look);
         g.Play().Do("set GlobalConstant.isGameOver true", "wait 2.1");

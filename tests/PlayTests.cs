@@ -65,10 +65,12 @@ public class PlayTests
         Assert.Contains("SensitivitySlider  slider 5", g.Look);
     }
 
-    [Fact]
-    public void ChargeIsArmedPlantedAndExplodes()
+    [Theory]
+    [InlineData(0, "holds position")]
+    [InlineData(1, "follows player")]
+    public void ChargeIsArmedPlantedAndExplodes(int level, string partners)
     {
-        var g = new Game().Play(0);
+        var g = new Game().Play(level);
         g.Do("move Player 0 0 50", "wait 0.1", "click btnC4Ready");
         Assert.Contains("controls Move-hidden-dead Look Fire-hidden-dead", g.Look);
         Assert.Contains("Weapons  C4 in hand", g.Look);
@@ -84,17 +86,21 @@ public class PlayTests
         Assert.DoesNotContain("ChargePoint0", g.Look);
         Assert.Contains("PieceA  physics", g.Look);
         Assert.Contains("Charges  \"1\"", g.Look);
-        Assert.Contains("Partner1  at (2.0, 0.0, 0.0)  holds position", g.Look);
+        Assert.Matches("Partner1  at [^ ]+ [^ ]+ [^ ]+  " + partners, g.Look);
     }
 
     [Fact]
     public void BackToGunControlBringsTheControlsBack()
     {
         var g = new Game().Play(0);
-        g.Do("move Player 10 0 50", "wait 0.1", "click btnC4Ready", "click btnChangeToGunControll");
+        g.Do("move Player 10 0 50", "wait 0.1", "click btnC4Ready", "send GamePlay C4buttonDown", "click btnChangeToGunControll");
+        Assert.Contains("Weapons  C4 in hand", g.Look);
+        g.Do("send GamePlay C4buttonUp", "click btnChangeToGunControll");
         Assert.Contains("controls Move Look Fire Reload Jump Crouch Grenade Switch", g.Look);
         Assert.Contains("Weapons  gun in hand", g.Look);
         Assert.Contains("btnC4Ready", g.Look);
+        g.Do("move Player 10 0 0");
+        Assert.DoesNotContain("btnC4Ready", g.Look);
     }
 
     [Fact]
@@ -146,6 +152,7 @@ public class PlayTests
     public void HelicopterSpawnsEachEntryUpToItsCount()
     {
         var g = new Game().Play(0);
+        Assert.DoesNotContain("Soldier", g.Do("move Player 0 20 100", "look"));
         for (int i = 0; i < 4; i++) g.Do("move Helicopter 0 20 100", "move Helicopter 0 20 200");
         Assert.Equal(3, g.Look.Split("Soldier(Clone)  at (0.0, 0.0, 100.0)").Length - 1);
     }
@@ -154,7 +161,7 @@ public class PlayTests
     public void ParachuteLandsAndTheEnemyTakesOver()
     {
         var g = new Game().Play(0);
-        g.Do("move Parachute 50 10 50");
+        g.Do("move Parachute 0 0 0");
         Assert.Contains("Enemy  NavMeshAgent off  AI off", g.Look);
         g.Do("move Parachute 50 0.5 50");
         Assert.DoesNotContain("Parachute", g.Look);
