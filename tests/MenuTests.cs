@@ -25,7 +25,8 @@ public class MenuTests
     [Fact]
     public void WeaponShopSellsWhatTheBalancePays()
     {
-        var g = new Game();
+        new Game().Call("UnityEngine.PlayerPrefs", "SetInt", "UnlockLevel", 3);
+        var g = new Game(restart: true);
         g.Call("GameData", "SetCoins", 1500);
         g.Do("click btnPlay", "click Gun1Btn");
         Assert.Contains("Price  \"500\"", g.Look);
@@ -37,7 +38,7 @@ public class MenuTests
         g.Do("click btnCancelError", "click btnWatchVideo");
         Assert.DoesNotContain("WeaponMenu", g.Look);
         g.Do("click btnCancel");
-        Assert.Contains("XPBar  slider 1", g.Look);
+        Assert.Contains("XPBar  slider 3", g.Look);
         g.Do("click btnClose");
         Assert.Contains("FirstMenu", g.Look);
         g.Do("click btnPlay");
