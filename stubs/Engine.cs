@@ -73,7 +73,6 @@ namespace UnityEngine
         {
             var c = new T { gameObject = this, name = name };
             components.Add(c);
-            if (c is MonoBehaviour) Engine.Activate(this);
             return c;
         }
 
