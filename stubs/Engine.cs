@@ -308,17 +308,19 @@ namespace UnityEngine
             c.until = y is WaitForSeconds w ? Time.time + w.seconds : 0;
         }
 
+        /// <summary>Whether a behaviour still gets its frame messages: enabled, not destroyed, on an active object.</summary>
+        static bool Running(MonoBehaviour b) => b.enabled && !b.destroyed && b.gameObject.activeInHierarchy;
+
         /// <summary>Runs one frame of 1/30 s, scaled by Time.timeScale.</summary>
         public static void Frame()
         {
             Time.deltaTime = step * Time.timeScale;
             Time.time += Time.deltaTime;
             var behaviours = Live().SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
-            foreach (var b in behaviours)
-                if (!b.started && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) { b.started = true; Call(b, "Start"); }
+            foreach (var b in behaviours) if (!b.started && Running(b)) { b.started = true; Call(b, "Start"); }
             foreach (var a in nextFrame.ToList()) { nextFrame.Remove(a); Guard(() => { a(); return null; }); }
             Physics.Step();
-            foreach (var b in behaviours) if (b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Call(b, "Update");
+            foreach (var b in behaviours) if (Running(b)) Call(b, "Update");
             foreach (var i in invokes.ToList())
             {
                 if (i.owner.destroyed) invokes.Remove(i);
@@ -335,7 +337,7 @@ namespace UnityEngine
                 else if (Due(c.until)) Step(c);
             }
             GUILayout.shown.Clear();
-            foreach (var b in behaviours) if (b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Call(b, "OnGUI");
+            foreach (var b in behaviours) if (Running(b)) Call(b, "OnGUI");
             GUILayout.click = null;
             Input.touches = new Touch[0];
             Input.pressed.Clear();
