@@ -28,7 +28,6 @@ public static class Host
         Application.quitting += () => running = false;
         SceneManager.LoadScene(0);
         Engine.Frame();
-        Engine.Frame();
         running = true;
     }
 

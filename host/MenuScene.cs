@@ -75,7 +75,7 @@ static class MenuScene
         Btn("btnClose", weapons, store.Close);
         Btn("btnWatchVideo", weapons, store.WatchVideo);
         Btn("btnUnlockAll", weapons, store.UnlockAll);
-        store.Xpbar = Obj("XPBar", weapons).With<Slider>();
+        store.Xpbar = Obj("XPBar", weapons).With<Slider>(s => s.maxValue = kills.Length);
         store.errorPannel = Obj("ErrorPanel", weapons, false);
         Label("NotEnoughCoins", store.errorPannel, "Not enough coins");
         Btn("btnCancelError", store.errorPannel, store.CancelBtn);

@@ -74,7 +74,7 @@ static class PlayScene
 
         play.pauseMenu = Obj("PauseMenu", null, false);
         foreach (var name in new[] { "btnResume", "btnRetry", "btnMainMenu" }) Btn(name, play.pauseMenu, () => play.BtnClick(name));
-        play.senstivity = Obj("SensitivitySlider", play.pauseMenu).With<Slider>();
+        play.senstivity = Obj("SensitivitySlider", play.pauseMenu).With<Slider>(s => { s.minValue = 1; s.maxValue = 10; });
         play.gameOver = Panel(play, "GameOver", new[] { "btnRetry", "btnMainMenu" }, 1);
         play.gameSuccess = Panel(play, "GameSuccess", new[] { "btnNext", "btnMainMenu" }, 3);
         play.recoverHealthPannel = Panel(play, "RecoverHealth", new[] { "btnWatchVideoHealth", "btnNotNow" }, 0);

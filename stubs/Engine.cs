@@ -343,7 +343,12 @@ namespace UnityEngine
             Input.pressed.Clear();
             foreach (var o in doomed.ToList()) Remove(o);
             doomed.Clear();
-            if (SceneManager.pending is int next) Load(next);
+            if (SceneManager.pending is int next)
+            {
+                // As in Unity, a loaded scene has its Start and first frame before any input.
+                Load(next);
+                Frame();
+            }
         }
 
         static void Remove(Object o)

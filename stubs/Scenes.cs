@@ -53,7 +53,7 @@ namespace UnityEngine
 
     public static class PlayerPrefs
     {
-        static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "fps-shooter", "prefs.txt");
+        static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "fps-shooter", "prefs.txt");
         static Dictionary<string, object> data;
 
         /// <summary>The file the values are kept in.</summary>

@@ -45,14 +45,20 @@ namespace UnityEngine.UI
         public override string Show() => !enabled ? "[button off]" : interactable ? "[button]" : "[button locked]";
     }
 
+    /// <summary>Keeps its value between minValue and maxValue, 0 and 1 unless the scene sets them.</summary>
     public class Slider : Behaviour
     {
         float current;
+        public float minValue, maxValue = 1;
         public readonly UnityEvent<float> onValueChanged = new UnityEvent<float>();
         public float value
         {
             get => current;
-            set { if (current != value) { current = value; onValueChanged.Invoke(value); } }
+            set
+            {
+                value = Mathf.Clamp(value, minValue, maxValue);
+                if (current != value) { current = value; onValueChanged.Invoke(value); }
+            }
         }
         public override string Show() => "slider " + current.ToString("0.###", CultureInfo.InvariantCulture);
     }

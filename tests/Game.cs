@@ -16,12 +16,13 @@ public sealed class Game
     readonly MethodInfo run;
     readonly List<string> errors;
 
-    public Game(bool restart = false)
+    /// <summary>userFile: PlayerPrefs in the per-user file, as the program keeps them.</summary>
+    public Game(bool restart = false, bool userFile = false)
     {
         if (!restart) File.Delete(prefs);
         var host = Type("Host");
         errors = (List<string>)Type("UnityEngine.Engine").GetField("errors").GetValue(null);
-        host.GetMethod("Start").Invoke(null, new object[] { prefs, 0 });
+        host.GetMethod("Start").Invoke(null, new object[] { userFile ? null : prefs, 0 });
         run = host.GetMethod("Do");
     }
 
@@ -32,6 +33,7 @@ public sealed class Game
     {
         string printed = string.Concat(lines.Select(l => (string)run.Invoke(null, new object[] { l })));
         Assert.Empty(errors);
+        Assert.DoesNotContain("cannot do", printed);
         return printed;
     }
 

@@ -7,7 +7,9 @@ public class MenuTests
     public void MainMenu()
     {
         var g = new Game();
-        g.Do("click btnSetting", "slide SoundSlider 0.456");
+        g.Do("click btnSetting", "slide SoundSlider 1.5");
+        Assert.Contains("volume 1 ", g.Look);
+        g.Do("slide SoundSlider 0.456");
         Assert.Contains("volume 0.456", g.Look);
         g.Do("click btnBackMenu");
         Assert.Contains("open https://play.google.com/store/apps/details?id=com.samplestudio.fpsshooter", g.Do("click btnRateUs"));

@@ -42,10 +42,12 @@ public class PlayTests
         Assert.Contains("GameOver", g.Look);
         Assert.DoesNotContain("GameSuccess", g.Look);
         Assert.Equal(0, g.Call("GameData", "GetCoins"));
-        g.Do("click btnRetry", "wait 0.1");
-        Assert.Contains("GameOn", g.Look);
-        g.Do("set GlobalConstant.isGameOver true", "wait 2.1", "click btnMainMenu", "wait 0.1");
+        g.Do("click btnRetry", "click btnPasue");
+        Assert.DoesNotContain("GameOn", g.Look);
+        g.Do("click btnResume", "set GlobalConstant.isGameOver true", "wait 2.1", "click btnMainMenu");
         Assert.Contains("== FPS_Menu", g.Look);
+        Assert.DoesNotContain("(gui)", g.Look);
+        Assert.Contains("WeaponMenu", g.Do("click btnPlay", "look"));
     }
 
     [Fact]
@@ -200,20 +202,31 @@ public class PlayTests
     [Fact]
     public void ProgressSurvivesARestartAndDeleteDataClearsOnlyProgress()
     {
-        var g = new Game();
-        g.Call("GameData", "SetCoins", 700);
-        g.Do("click btnSetting", "slide SoundSlider 0.5", "click btnBackMenu", "click btnFreeCoins", "click watc2");
-        g.Do("click btnCancel", "click btnPlay", "click Gun1Btn", "click btnBuy");
-        g = new Game(restart: true);
-        g.Do("click btnPlay", "click Gun1Btn");
-        Assert.Contains("Coins  \"200\"", g.Look);
-        Assert.Contains("btnSelect", g.Look);
-        g.Call("GameData", "DeleteData");
-        g = new Game(restart: true);
-        g.Do("click btnPlay", "click Gun1Btn");
-        Assert.Contains("Coins  \"0\"", g.Look);
-        Assert.Contains("btnBuy", g.Look);
-        Assert.Contains("volume 0.5", g.Look);
-        Assert.Equal(1, g.Call("GameData", "GetWatchVideo2"));
+        string home = Path.Combine(Path.GetTempPath(), "fps-shooter-home-" + Guid.NewGuid().ToString("N"));
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", home);
+        try
+        {
+            var g = new Game(userFile: true);
+            g.Call("GameData", "SetCoins", 700);
+            g.Do("click btnSetting", "slide SoundSlider 0.5", "click btnBackMenu", "click btnFreeCoins", "click watc2");
+            g.Do("click btnCancel", "click btnPlay", "click Gun1Btn", "click btnBuy");
+            Assert.True(File.Exists(Path.Combine(home, "fps-shooter", "prefs.txt")));
+            g = new Game(restart: true, userFile: true);
+            g.Do("click btnPlay", "click Gun1Btn");
+            Assert.Contains("Coins  \"200\"", g.Look);
+            Assert.Contains("btnSelect", g.Look);
+            g.Call("GameData", "DeleteData");
+            g = new Game(restart: true, userFile: true);
+            g.Do("click btnPlay", "click Gun1Btn");
+            Assert.Contains("Coins  \"0\"", g.Look);
+            Assert.Contains("btnBuy", g.Look);
+            Assert.Contains("volume 0.5", g.Look);
+            Assert.Equal(1, g.Call("GameData", "GetWatchVideo2"));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", null);
+            if (Directory.Exists(home)) Directory.Delete(home, true);
+        }
     }
 }
