@@ -23,7 +23,7 @@ public class GameData : MonoBehaviour
 
     public int GetCoins()
     {
-        // Stored under "coins", separate from the coincollected key the rating reward uses.
+        // Stored under "coins", the key the rating reward adds to.
         int coins = PlayerPrefs.GetInt("coins", 0);
         return coins;
     }

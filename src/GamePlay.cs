@@ -70,8 +70,9 @@ public class GamePlay : MonoBehaviour
         story = txt.text;
         txt.text = "";
         // Statics outlive scene loads, so without these resets a retry or next-level reload would
-        // carry over the last run's kills, charges and flags.
+        // carry over the last run's kills, charges, countdown and flags.
         GlobalConstant.C4Exlosion = false;
+        GlobalConstant.C4DestroyTime = 0;
         GlobalConstant.totalKill = 0;
         GlobalConstant.totalc4exploded = 0;
         GlobalConstant.isGameOver = false;
@@ -353,6 +354,7 @@ public class GamePlay : MonoBehaviour
                 GameData.Instance.SetSenstivty(GlobalConstant.senstivity);
                 break;
             case "btnMainMenu":
+                Time.timeScale = 1;
                 Application.LoadLevel("FPS_Menu");
                 soundmanager.btnClickSound();
                 GlobalConstant.isPause = false;

@@ -16,15 +16,14 @@ public class IncentiveRate : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The 1000 coins go to the coincollected key, not the coins key GameData uses; 250 becomes
-	/// 1250.
+	/// Adds 1000 to the coins GameData keeps: 250 becomes 1250.
 	/// </summary>
 	public void Clicked(){
 
 		Application.OpenURL ("https://itunes.apple.com/app/idYOUR_APP_ID");
 		PlayerPrefs.SetInt ("AlreadyRated", 1);
 		PlayerPrefs.Save ();
-		PlayerPrefs.SetInt("coincollected",PlayerPrefs.GetInt("coincollected")+1000);
+		PlayerPrefs.SetInt("coins",PlayerPrefs.GetInt("coins")+1000);
 		PlayerPrefs.Save ();
 		// Both values are saved before the button hides.
 		gameObject.SetActive (false);

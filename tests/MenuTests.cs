@@ -175,10 +175,10 @@ public class MenuTests
         Assert.DoesNotContain("MoreGamesIcon", g.Look);
         g = new Game(restart: true);
         Assert.Contains("MoreGamesIcon  image 10x10", g.Look);
-        g.Call("UnityEngine.PlayerPrefs", "SetInt", "coincollected", 250);
+        g.Call("UnityEngine.PlayerPrefs", "SetInt", "coins", 250);
         Assert.Contains("open https://itunes.apple.com/app/idYOUR_APP_ID", g.Do("click btnRateForCoins"));
-        Assert.Equal(1250, g.Pref("coincollected"));
         Assert.DoesNotContain("IncentivePopup", g.Look);
+        Assert.Contains("Coins  \"1250\"", g.Do("click btnPlay", "look", "click btnClose"));
         g.Do("wait 15");
         Assert.Contains("MoreGamesIcon  image 70x70", g.Look);
         Assert.Contains("open https://play.google.com/store/apps/details?id=com.samplestudio.game7", g.Do("click MoreGamesIcon"));

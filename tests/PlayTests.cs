@@ -36,6 +36,7 @@ public class PlayTests
     public void GameOverPanelRetryAndMainMenu()
     {
         var g = new Game().Play(0);
+        g.Do("move Player 0 0 50", "wait 0.1", "click btnC4Ready", "send GamePlay C4buttonDown", "wait 3", "send GamePlay C4buttonUp");
         g.Do("set GlobalConstant.coinsBoxTrigger true", "set GlobalConstant.isGameOver true", "set GlobalConstant.totalKill 3", "wait 1.9");
         Assert.DoesNotContain("GameOver", g.Look);
         g.Do("wait 0.2");
@@ -44,7 +45,10 @@ public class PlayTests
         Assert.Equal(0, g.Call("GameData", "GetCoins"));
         g.Do("click btnRetry", "click btnPasue");
         Assert.DoesNotContain("GameOn", g.Look);
-        g.Do("click btnResume", "set GlobalConstant.isGameOver true", "wait 2.1", "click btnMainMenu");
+        g.Do("click btnResume", "wait 15");
+        Assert.Contains("ChargePoint0", g.Look);
+        Assert.Contains("Charges  \"0\"", g.Look);
+        g.Do("set GlobalConstant.isGameOver true", "wait 2.1", "click btnMainMenu");
         Assert.Contains("== FPS_Menu", g.Look);
         Assert.DoesNotContain("(gui)", g.Look);
         Assert.Contains("WeaponMenu", g.Do("click btnPlay", "look"));
@@ -65,6 +69,8 @@ public class PlayTests
         g = new Game(restart: true).Play(0);
         g.Do("click btnPasue");
         Assert.Contains("SensitivitySlider  slider 5", g.Look);
+        g.Do("click btnMainMenu");
+        Assert.Contains("time x1", g.Look);
     }
 
     [Theory]
