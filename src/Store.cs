@@ -78,6 +78,8 @@ public class Store : MonoBehaviour {
 
 
 		 purchasedItemList=GameData.Instance.GetPurchaseItemList();
+        // Found before SelectedGun, which plays the click sound.
+        soundmanager = FindObjectOfType<SoundManager>();
 		 // A gun counts as owned when its index is in the saved purchase list. IndexOf returns -1
 		 // when it is not there.
 		 int findItem=System.Array.IndexOf(purchasedItemList,index);
@@ -94,7 +96,6 @@ public class Store : MonoBehaviour {
 
         }
 
-        soundmanager = FindObjectOfType<SoundManager>();
 		inAppScript =GameObject.Find("MyIAPManager").GetComponent<MyIAPManager>();
 	}
 	 

@@ -48,6 +48,8 @@ public class MenuTests
         g.Do("click Gun2Btn", "click btnSelect");
         Assert.Contains("LevelSelection", g.Look);
         Assert.Equal(3, g.Call("GameData", "GetCurrentGunIndex"));
+        g.Call("GameData", "SetPurchasedItemList", new[] { 2 });
+        Assert.Contains("btnBuy", new Game(restart: true).Do("click btnPlay", "look"));
     }
 
     [Fact]
