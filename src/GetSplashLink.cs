@@ -36,6 +36,7 @@ public class GetSplashLink : MonoBehaviour
 
 			}
 		}
+		www.Dispose ();
 	}
 
 	/// <summary>
@@ -67,7 +68,7 @@ public class GetSplashLink : MonoBehaviour
 				if (name.Contains ("</dict>")) {
 					int index = name.IndexOf ("</");
 					string temp = name;
-					if (index > 0) {
+					if (index >= 0) {
 						temp = temp.Substring (0, index);
 						temp = temp.Trim ();
 						listValue.Add (temp);
@@ -82,7 +83,7 @@ public class GetSplashLink : MonoBehaviour
 				if (name.Contains ("</dict>")) {
 					int index = name.IndexOf ("</");
 					string temp = name;
-					if (index > 0) {
+					if (index >= 0) {
 						temp = temp.Substring (0, index);
 						temp = temp.Trim ();
 						listValue.Add (temp);

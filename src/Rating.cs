@@ -29,6 +29,7 @@ public class Rating : MonoBehaviour
 			// The reply must contain CanRate, or the lookup throws.
 			PlayerPrefs.SetString ("CanRate", (ratingDictionary ["CanRate"]).ToString ());
 		}
+		www.Dispose ();
 
 	
 	}
@@ -63,7 +64,7 @@ public class Rating : MonoBehaviour
 				if (name.Contains ("</dict>")) {
 					int index = name.IndexOf ("</");
 					string temp = name;
-					if (index > 0) {
+					if (index >= 0) {
 						temp = temp.Substring (0, index);
 						temp = temp.Trim ();
 						listValue.Add (temp);
@@ -78,7 +79,7 @@ public class Rating : MonoBehaviour
 				if (name.Contains ("</dict>")) {
 					int index = name.IndexOf ("</");
 					string temp = name;
-					if (index > 0) {
+					if (index >= 0) {
 						temp = temp.Substring (0, index);
 						temp = temp.Trim ();
 						listValue.Add (temp);
