@@ -99,6 +99,7 @@ public class MoreGamesForEnd : MonoBehaviour
 		yield return www;
 
 		www.LoadImageIntoTexture (texture);
+		www.Dispose ();
 
 		Sprite image = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f));
 		render.overrideSprite = image;

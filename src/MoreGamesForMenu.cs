@@ -135,6 +135,12 @@ float	changeIconTimer=15;
 		yield return www;
 
 		www.LoadImageIntoTexture (texture);
+		www.Dispose ();
+		// The icon being replaced is released, so rotating keeps one texture and sprite.
+		if (render.overrideSprite != null) {
+			Destroy (render.overrideSprite.texture);
+			Destroy (render.overrideSprite);
+		}
 
 		Sprite image = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f));
 		render.overrideSprite = image;

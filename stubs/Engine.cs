@@ -359,7 +359,12 @@ namespace UnityEngine
                 c.destroyed = true;
                 return;
             }
-            var g = (GameObject)o;
+            // An asset such as a texture or sprite is only marked destroyed.
+            if (o is not GameObject g)
+            {
+                o.destroyed = true;
+                return;
+            }
             g.transform.parent?.children.Remove(g.transform);
             foreach (var t in g.transform.children.ToList()) Remove(t.gameObject);
             foreach (var k in g.components) k.destroyed = true;

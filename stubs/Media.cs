@@ -43,12 +43,14 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
+        public Texture2D texture;
+
         /// <summary>The sprite is named by its size, which is what the screen shows of it.</summary>
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) =>
-            new Sprite { name = (int)rect.width + "x" + (int)rect.height };
+            new Sprite { name = (int)rect.width + "x" + (int)rect.height, texture = texture };
     }
 
-    public class WWW
+    public class WWW : IDisposable
     {
         static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         public readonly string text = "", error;
@@ -81,5 +83,8 @@ namespace UnityEngine
             texture.width = png ? bytes[16] << 24 | bytes[17] << 16 | bytes[18] << 8 | bytes[19] : 8;
             texture.height = png ? bytes[20] << 24 | bytes[21] << 16 | bytes[22] << 8 | bytes[23] : 8;
         }
+
+        /// <summary>The download is read whole on creation, so nothing is held open to release.</summary>
+        public void Dispose() { }
     }
 }
