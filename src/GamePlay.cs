@@ -66,7 +66,7 @@ public class GamePlay : MonoBehaviour
         FPSPlayerComponent = Camera.main.GetComponent<CameraControl>().playerObj.GetComponent<FPSPlayer>();
         playerWeapons = UnityEngine.Object.FindObjectOfType<PlayerWeapons>();
         input = UnityEngine.Object.FindObjectOfType<InputControl>();
-        txt.text = numberList[Random.Range(0, numberList.Length)] + "";
+        txt.text = numberList[Random.Range(0, numberList.Length)];
         story = txt.text;
         txt.text = "";
         // Statics outlive scene loads, so without these resets a retry or next-level reload would
@@ -300,13 +300,13 @@ public class GamePlay : MonoBehaviour
         c4ActivationBtn.SetActive(false);
         btnChangeToGunControll.SetActive(false);
 
-        ((TouchableControl)touchController.sticks[0]).disableGui = false;
-        ((TouchableControl)touchController.touchZones[1]).disableGui = false;
-        ((TouchableControl)touchController.touchZones[2]).disableGui = false;
-        ((TouchableControl)touchController.touchZones[3]).disableGui = false;
-        ((TouchableControl)touchController.touchZones[4]).disableGui = false;
-        ((TouchableControl)touchController.touchZones[5]).disableGui = false;
-        ((TouchableControl)touchController.touchZones[6]).disableGui = false;
+        touchController.sticks[0].disableGui = false;
+        touchController.touchZones[1].disableGui = false;
+        touchController.touchZones[2].disableGui = false;
+        touchController.touchZones[3].disableGui = false;
+        touchController.touchZones[4].disableGui = false;
+        touchController.touchZones[5].disableGui = false;
+        touchController.touchZones[6].disableGui = false;
         touchController.sticks[0].enableGetAxis= true;
         touchController.touchZones[1].enableGetButton = true;
         touchController.touchZones[2].enableGetButton = true;
@@ -373,13 +373,13 @@ public class GamePlay : MonoBehaviour
             // armed. isInC4State stops TargetPlace from showing the charge button again.
             case "btnC4Ready":
 
-                ((TouchableControl)touchController.sticks[0]).disableGui = true;
-                ((TouchableControl)touchController.touchZones[1]).disableGui = true;
-                ((TouchableControl)touchController.touchZones[2]).disableGui = true;
-                ((TouchableControl)touchController.touchZones[3]).disableGui = true;
-                ((TouchableControl)touchController.touchZones[4]).disableGui = true;
-                ((TouchableControl)touchController.touchZones[5]).disableGui = true;
-                ((TouchableControl)touchController.touchZones[6]).disableGui = true;
+                touchController.sticks[0].disableGui = true;
+                touchController.touchZones[1].disableGui = true;
+                touchController.touchZones[2].disableGui = true;
+                touchController.touchZones[3].disableGui = true;
+                touchController.touchZones[4].disableGui = true;
+                touchController.touchZones[5].disableGui = true;
+                touchController.touchZones[6].disableGui = true;
                 touchController.sticks[0].enableGetAxis = false;
                 touchController.touchZones[1].enableGetButton = false;
                 touchController.touchZones[2].enableGetButton = false;
@@ -403,13 +403,13 @@ public class GamePlay : MonoBehaviour
                     c4ActivationBtn.SetActive(false);
                     playerWeapons.C4Off();
                     btnChangeToGunControll.SetActive(false);
-                    ((TouchableControl)touchController.sticks[0]).disableGui = false;
-                    ((TouchableControl)touchController.touchZones[1]).disableGui = false;
-                    ((TouchableControl)touchController.touchZones[2]).disableGui = false;
-                    ((TouchableControl)touchController.touchZones[3]).disableGui = false;
-                    ((TouchableControl)touchController.touchZones[4]).disableGui = false;
-                    ((TouchableControl)touchController.touchZones[5]).disableGui = false;
-                    ((TouchableControl)touchController.touchZones[6]).disableGui = false;
+                    touchController.sticks[0].disableGui = false;
+                    touchController.touchZones[1].disableGui = false;
+                    touchController.touchZones[2].disableGui = false;
+                    touchController.touchZones[3].disableGui = false;
+                    touchController.touchZones[4].disableGui = false;
+                    touchController.touchZones[5].disableGui = false;
+                    touchController.touchZones[6].disableGui = false;
                     touchController.sticks[0].enableGetAxis = true;
                     touchController.touchZones[1].enableGetButton = true;
                     touchController.touchZones[2].enableGetButton = true;

@@ -29,10 +29,10 @@ public class GetSplashLink : MonoBehaviour
 			ratingDictionary = manipulateXMLString (www.text);
 			// The reply must hold CanshowCustomPopup plus Game1Url to Game7Url and Image1Url to
 			// Image7Url, or the lookup throws.
-			PlayerPrefs.SetString ("CanshowCustomPopup", (ratingDictionary ["CanshowCustomPopup"]).ToString ());
+			PlayerPrefs.SetString ("CanshowCustomPopup", ratingDictionary ["CanshowCustomPopup"]);
 			for (int index = 1; index <= 7; index++) {
-				PlayerPrefs.SetString ("Game" + index + "Url", (ratingDictionary ["Game" + index + "Url"]).ToString ());
-				PlayerPrefs.SetString ("Image" + index + "Url", (ratingDictionary ["Image" + index + "Url"]).ToString ());
+				PlayerPrefs.SetString ("Game" + index + "Url", ratingDictionary ["Game" + index + "Url"]);
+				PlayerPrefs.SetString ("Image" + index + "Url", ratingDictionary ["Image" + index + "Url"]);
 
 			}
 		}

@@ -44,7 +44,7 @@ public class HeliGenObj : MonoBehaviour
             // many that entry ever produces.
             if ((ObjectActive[i].genObjectCount < ObjectActive[i].numOfObject))
             {
-                GameObject Objectclone = Instantiate(ObjectActive[i].genObject, ObjectActive[i].genposition.transform.position, Quaternion.identity) as GameObject;
+                Instantiate(ObjectActive[i].genObject, ObjectActive[i].genposition.transform.position, Quaternion.identity);
 
                 this.ObjectActive[i].genObjectCount = this.ObjectActive[i].genObjectCount + 1;
 
