@@ -24,8 +24,7 @@ public class GameData : MonoBehaviour
     public int GetCoins()
     {
         // Stored under "coins", the key the rating reward adds to.
-        int coins = PlayerPrefs.GetInt("coins", 0);
-        return coins;
+        return PlayerPrefs.GetInt("coins", 0);
     }
 
     public void SetCoins(int coins)
@@ -35,14 +34,12 @@ public class GameData : MonoBehaviour
 
     public int GetPlayer()
     {
-        int player = PlayerPrefs.GetInt("Player",0);
-        return player;
+        return PlayerPrefs.GetInt("Player",0);
     }
     public int GetCurrentGunIndex()
     {
         // With no saved choice, gun 1 is current.
-        int gunIndex = PlayerPrefs.GetInt("currentGun", 1);
-        return gunIndex;
+        return PlayerPrefs.GetInt("currentGun", 1);
     }
     public void SetCurrentGunIndex(int gunIdex)
     {
@@ -57,8 +54,7 @@ public class GameData : MonoBehaviour
     public int GetGuns()
     {
         // Returns -1 when nothing is saved; level 3 checks this against 6.
-        int guns = PlayerPrefs.GetInt("Guns",-1);
-        return guns;
+        return PlayerPrefs.GetInt("Guns",-1);
     }
 
     public void SetGuns(int GunIndex)
@@ -80,8 +76,7 @@ public class GameData : MonoBehaviour
     public int GetPurchasedPlayer()
     {
         // "purchaseItem" is a different key from the "PurchasedItem" array below.
-        int purchasePlayer = PlayerPrefs.GetInt("purchaseItem",0);
-        return purchasePlayer;
+        return PlayerPrefs.GetInt("purchaseItem",0);
     }
 
     public void SetPurchasedPlayer(int itemId)
@@ -90,8 +85,7 @@ public class GameData : MonoBehaviour
     }
     public int[] GetPurchaseItemList()
     {
-        int[] getitems = PlayerPrefsX.GetIntArray("PurchasedItem", 0, 1);
-        return getitems;
+        return PlayerPrefsX.GetIntArray("PurchasedItem", 0, 1);
     }
     public void SetPurchasedItemList(int[] items)
     {
@@ -99,8 +93,7 @@ public class GameData : MonoBehaviour
     }
     public int getAmmo()
     {
-        int ammo = PlayerPrefs.GetInt("Ammo", 0);
-        return ammo;
+        return PlayerPrefs.GetInt("Ammo", 0);
     }
     public void SetAmmo(int ammo)
     {
@@ -108,23 +101,19 @@ public class GameData : MonoBehaviour
     }
     public int GetWatchVideo1()
     {
-        int num = PlayerPrefs.GetInt("GetWatchVideo1", 0);
-        return num;
+        return PlayerPrefs.GetInt("GetWatchVideo1", 0);
     }
     public int GetWatchVideo2()
     {
-        int num = PlayerPrefs.GetInt("GetWatchVideo2", 0);
-        return num;
+        return PlayerPrefs.GetInt("GetWatchVideo2", 0);
     }
     public int GetWatchVideo3()
     {
-        int num = PlayerPrefs.GetInt("GetWatchVideo3", 0);
-        return num;
+        return PlayerPrefs.GetInt("GetWatchVideo3", 0);
     }
     public int GetWatchVideo4()
     {
-        int num = PlayerPrefs.GetInt("GetWatchVideo4", 0);
-        return num;
+        return PlayerPrefs.GetInt("GetWatchVideo4", 0);
     }
     public void SetWatchVideo1(int value)
     {
@@ -144,8 +133,7 @@ public class GameData : MonoBehaviour
     }
     public int GetFirestTimeRun()
     {
-        int num = PlayerPrefs.GetInt("isFirstTimeRun", 0);
-        return num;
+        return PlayerPrefs.GetInt("isFirstTimeRun", 0);
     }
 
     public void SetFirstTimeRun(int value)
@@ -154,8 +142,7 @@ public class GameData : MonoBehaviour
     }
     public int GetToutial()
     {
-        int num = PlayerPrefs.GetInt("Toturial", 0);
-        return num;
+        return PlayerPrefs.GetInt("Toturial", 0);
 
     }
     public void SetToutial(int num)
@@ -166,8 +153,7 @@ public class GameData : MonoBehaviour
 
     public int GetGraphicLevel()
     {
-        int num = PlayerPrefs.GetInt("GraphicSetting", 0);
-        return num;
+        return PlayerPrefs.GetInt("GraphicSetting", 0);
     }
     public void SetGraphicLevel(int num)
     {
@@ -176,8 +162,7 @@ public class GameData : MonoBehaviour
 
     public float GetVolum()
     {
-        float f = PlayerPrefs.GetFloat("SoundVolume", 1f);
-        return f;
+        return PlayerPrefs.GetFloat("SoundVolume", 1f);
     }
 
     public void SetVolum(float num)
@@ -188,8 +173,7 @@ public class GameData : MonoBehaviour
     public float GetSenstivty()
     {
         // Default 3 matches the starting value of GlobalConstant.senstivity.
-        float num = PlayerPrefs.GetFloat("senstivity", 3f);
-        return num;
+        return PlayerPrefs.GetFloat("senstivity", 3f);
     }
     public void SetSenstivty(float value)
     {

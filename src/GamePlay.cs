@@ -66,8 +66,7 @@ public class GamePlay : MonoBehaviour
         FPSPlayerComponent = Camera.main.GetComponent<CameraControl>().playerObj.GetComponent<FPSPlayer>();
         playerWeapons = UnityEngine.Object.FindObjectOfType<PlayerWeapons>();
         input = UnityEngine.Object.FindObjectOfType<InputControl>();
-        txt.text = numberList[Random.Range(0, numberList.Length)];
-        story = txt.text;
+        story = numberList[Random.Range(0, numberList.Length)];
         txt.text = "";
         // Statics outlive scene loads, so without these resets a retry or next-level reload would
         // carry over the last run's kills, charges, countdown and flags.

@@ -51,47 +51,32 @@ public class GetSplashLink : MonoBehaviour
 		List<string> listValue = new List<string> ();
 		Dictionary<string, string> localDictionary = new Dictionary<string, string> ();
 
-		string key = string.Empty;
-		string value = string.Empty;
-
 		string[] ArrayString = xmlFile.Split (new string[]{ "<key>", "<string>", "<integer>" }, System.StringSplitOptions.None);
 		foreach (string name in ArrayString) {
 // Key
 			if (name.Contains ("</key>")) {
-				key = name.Replace ("</key>", string.Empty);
-				key = key.Trim ();
-				listKey.Add (key);
+				listKey.Add (name.Replace ("</key>", string.Empty).Trim ());
 			}
 
 			if (name.Contains ("</string>")) {
 				// The last value runs into the closing tags, so it is cut at the first "</".
 				if (name.Contains ("</dict>")) {
 					int index = name.IndexOf ("</");
-					string temp = name;
 					if (index >= 0) {
-						temp = temp.Substring (0, index);
-						temp = temp.Trim ();
-						listValue.Add (temp);
+						listValue.Add (name.Substring (0, index).Trim ());
 					}
 				} else {
-					value = name.Replace ("</string>", string.Empty);
-					value = value.Trim ();
-					listValue.Add (value);
+					listValue.Add (name.Replace ("</string>", string.Empty).Trim ());
 				}
 
 			} else if (name.Contains ("</integer>")) {
 				if (name.Contains ("</dict>")) {
 					int index = name.IndexOf ("</");
-					string temp = name;
 					if (index >= 0) {
-						temp = temp.Substring (0, index);
-						temp = temp.Trim ();
-						listValue.Add (temp);
+						listValue.Add (name.Substring (0, index).Trim ());
 					}
 				} else {
-					value = name.Replace ("</integer>", string.Empty);
-					value = value.Trim ();
-					listValue.Add (value);
+					listValue.Add (name.Replace ("</integer>", string.Empty).Trim ());
 				}
 
 			}

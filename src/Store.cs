@@ -62,8 +62,7 @@ public class Store : MonoBehaviour {
 	void Start () {
         // Shows level progress on the XP slider. It falls back to 1 when no level has been saved
         // yet.
-        int unloked_level = PlayerPrefs.GetInt("UnlockLevel", 1);
-        Xpbar.value = unloked_level;
+        Xpbar.value = PlayerPrefs.GetInt("UnlockLevel", 1);
 		index = 0;
 		item_name.text = ItemName [0];
 		imageDetail.sprite = sprit_Detail [0];
@@ -82,11 +81,10 @@ public class Store : MonoBehaviour {
         soundmanager = FindObjectOfType<SoundManager>();
 		 // A gun counts as owned when its index is in the saved purchase list. IndexOf returns -1
 		 // when it is not there.
-		 int findItem=System.Array.IndexOf(purchasedItemList,index);
 		
 
 
-		if(findItem == -1 ){
+		if(System.Array.IndexOf(purchasedItemList,index) == -1 ){
 		 SelectedGun(0);
 		}else{
            
@@ -122,8 +120,7 @@ public class Store : MonoBehaviour {
         allGunsBtnImage[index].sprite = hoverImageGunBtn;
         Items[index].SetActive (true);
 		purchasedItemList=GameData.Instance.GetPurchaseItemList();
-		int findItem=System.Array.IndexOf(purchasedItemList,index);
-		if(findItem == -1)
+		if(System.Array.IndexOf(purchasedItemList,index) == -1)
 		{
 			
 			buyButton.SetActive (true);
@@ -159,9 +156,7 @@ public class Store : MonoBehaviour {
 		if (price [index] > GameData.Instance.GetCoins ()) {
 			errorPannel.SetActive (true);
 			} else {
-			int total = GameData.Instance.GetCoins ();
-			total = total - price [index];
-			GameData.Instance.SetCoins (total);
+			GameData.Instance.SetCoins (GameData.Instance.GetCoins () - price [index]);
 			buyButton.SetActive (false);
 			pricePannel.SetActive(false);
 
@@ -217,9 +212,8 @@ public class Store : MonoBehaviour {
 
 		
 		 purchasedItemList=GameData.Instance.GetPurchaseItemList();
-		 int findItem=System.Array.IndexOf(purchasedItemList,index);
 
-		if(findItem == -1 ){
+		if(System.Array.IndexOf(purchasedItemList,index) == -1 ){
 		 SelectedGun(0);
 		}else{
            

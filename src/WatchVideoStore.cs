@@ -65,14 +65,10 @@ SoundManager soundmanager;
 	/// views 1 and 2 and adds 50 on view 3.
 	/// </summary>
 	public void Watch1Success(){
-	   int getcount=GameData.Instance.GetWatchVideo1();
-		getcount++;
-		GameData.Instance.SetWatchVideo1(getcount);
+		GameData.Instance.SetWatchVideo1(GameData.Instance.GetWatchVideo1()+1);
 
 		if(GameData.Instance.GetWatchVideo1()==numberOfvideo[0]){
-		int totalCoins=GameData.Instance.GetCoins();
-		totalCoins+=reward[0] ;
-		GameData.Instance.SetCoins(totalCoins);
+		GameData.Instance.SetCoins(GameData.Instance.GetCoins()+reward[0]);
 		GameData.Instance.SetWatchVideo1(0);
 		}
 		watchvideoCount[0].text = GameData.Instance.GetWatchVideo1()+"";
@@ -83,14 +79,10 @@ SoundManager soundmanager;
 	/// Same rule as Watch1Success, using numberOfvideo[1] and reward[1].
 	/// </summary>
 	public void Watch2Success(){
-	   int getcount=GameData.Instance.GetWatchVideo2();
-		getcount++;
-		GameData.Instance.SetWatchVideo2(getcount);
+		GameData.Instance.SetWatchVideo2(GameData.Instance.GetWatchVideo2()+1);
 
 		if(GameData.Instance.GetWatchVideo2()==numberOfvideo[1]){
-		int totalCoins=GameData.Instance.GetCoins();
-		totalCoins+=reward[1] ;
-		GameData.Instance.SetCoins(totalCoins);
+		GameData.Instance.SetCoins(GameData.Instance.GetCoins()+reward[1]);
 		GameData.Instance.SetWatchVideo2(0);
 		}
 		watchvideoCount[1].text = GameData.Instance.GetWatchVideo2()+"";
@@ -101,14 +93,10 @@ SoundManager soundmanager;
 	/// Same rule, using numberOfvideo[2] and reward[2].
 	/// </summary>
 	public void Watch3Success(){
-	   int getcount=GameData.Instance.GetWatchVideo3();
-		getcount++;
-		GameData.Instance.SetWatchVideo3(getcount);
+		GameData.Instance.SetWatchVideo3(GameData.Instance.GetWatchVideo3()+1);
 
 		if(GameData.Instance.GetWatchVideo3()==numberOfvideo[2]){
-		int totalCoins=GameData.Instance.GetCoins();
-		totalCoins+=reward[2] ;
-		GameData.Instance.SetCoins(totalCoins);
+		GameData.Instance.SetCoins(GameData.Instance.GetCoins()+reward[2]);
 		GameData.Instance.SetWatchVideo3(0);
 		}
 		watchvideoCount[2].text = GameData.Instance.GetWatchVideo3()+"";
@@ -119,13 +107,9 @@ SoundManager soundmanager;
 	/// Same rule, using numberOfvideo[3] and reward[3].
 	/// </summary>
 	public void Watch4Success(){
-	   int getcount=GameData.Instance.GetWatchVideo4();
-		getcount++;
-		GameData.Instance.SetWatchVideo4(getcount);
+		GameData.Instance.SetWatchVideo4(GameData.Instance.GetWatchVideo4()+1);
 		if(GameData.Instance.GetWatchVideo4()==numberOfvideo[3]){
-		int totalCoins=GameData.Instance.GetCoins();
-		totalCoins+=reward[3] ;
-		GameData.Instance.SetCoins(totalCoins);
+		GameData.Instance.SetCoins(GameData.Instance.GetCoins()+reward[3]);
 		GameData.Instance.SetWatchVideo4(0);
 		}
 		watchvideoCount[3].text = GameData.Instance.GetWatchVideo4()+"";
