@@ -22,7 +22,7 @@ public class GamePlay : MonoBehaviour
 
 	private LevelLoadFade levelLoadFadeRef;
     public TextMesh txt; // TextMesh UI
-    private string story;
+    private string c4Code;
     public GameObject C4Model;
     public AudioClip typeSoundClip;
     public AudioSource audioSourceType;
@@ -66,7 +66,7 @@ public class GamePlay : MonoBehaviour
         FPSPlayerComponent = Camera.main.GetComponent<CameraControl>().playerObj.GetComponent<FPSPlayer>();
         playerWeapons = UnityEngine.Object.FindObjectOfType<PlayerWeapons>();
         input = UnityEngine.Object.FindObjectOfType<InputControl>();
-        story = numberList[Random.Range(0, numberList.Length)];
+        c4Code = numberList[Random.Range(0, numberList.Length)];
         txt.text = "";
         // Statics outlive scene loads, so without these resets a retry or next-level reload would
         // carry over the last run's kills, charges, countdown and flags.
@@ -279,7 +279,7 @@ public class GamePlay : MonoBehaviour
         // uses scaled time, so pausing stretches it. After the last digit, the charge is dropped
         // at the player, a 15-second countdown starts and the touch controls hidden by btnC4Ready
         // come back.
-        foreach (char c in story)
+        foreach (char c in c4Code)
         {
             txt.text += c;
             audioSourceType.clip = typeSoundClip;

@@ -9,7 +9,7 @@ public class GetSplashLink : MonoBehaviour
 {
 
 	WWW www;
-	Dictionary<string, string> ratingDictionary = new Dictionary<string, string> ();
+	Dictionary<string, string> linkDictionary = new Dictionary<string, string> ();
 
 	public static string mainServerUrl;
 	public static string sameAppCheck;
@@ -26,13 +26,13 @@ public class GetSplashLink : MonoBehaviour
 		yield return www;
 		// On a network error nothing is written, so values from an earlier run stay in use.
 		if (string.IsNullOrEmpty (www.error)) {
-			ratingDictionary = manipulateXMLString (www.text);
+			linkDictionary = manipulateXMLString (www.text);
 			// The reply must hold CanshowCustomPopup plus Game1Url to Game7Url and Image1Url to
 			// Image7Url, or the lookup throws.
-			PlayerPrefs.SetString ("CanshowCustomPopup", ratingDictionary ["CanshowCustomPopup"]);
+			PlayerPrefs.SetString ("CanshowCustomPopup", linkDictionary ["CanshowCustomPopup"]);
 			for (int index = 1; index <= 7; index++) {
-				PlayerPrefs.SetString ("Game" + index + "Url", ratingDictionary ["Game" + index + "Url"]);
-				PlayerPrefs.SetString ("Image" + index + "Url", ratingDictionary ["Image" + index + "Url"]);
+				PlayerPrefs.SetString ("Game" + index + "Url", linkDictionary ["Game" + index + "Url"]);
+				PlayerPrefs.SetString ("Image" + index + "Url", linkDictionary ["Image" + index + "Url"]);
 
 			}
 		}

@@ -14,13 +14,13 @@ public class MoreGamesForEnd : MonoBehaviour
 	public int itemNumber;
 	int alternateItemNumber;
 	int originalItemNumber;
-	public static int number = 0;
+	public static int awakeCount = 0;
 	Image render;
 
 	bool same;
 	WWW www;
 
-	Dictionary<string, string> ratingDictionary = new Dictionary<string, string> ();
+	Dictionary<string, string> linkDictionary = new Dictionary<string, string> ();
 	// Use this for initialization
 
 
@@ -34,7 +34,7 @@ public class MoreGamesForEnd : MonoBehaviour
 		// gives 2 or 5.
 		this.alternateItemNumber = this.itemNumber + 3;
 		// Counts every Awake, even of instances that just hid, and is never reset.
-		number++;
+		awakeCount++;
 
 	}
 
@@ -42,7 +42,7 @@ public class MoreGamesForEnd : MonoBehaviour
 	{
 		// Start runs after every Awake in the scene, so all instances loaded together see the same
 		// parity.
-		if (number % 2 == 0) {
+		if (awakeCount % 2 == 0) {
 			itemNumber = alternateItemNumber;
 		} else {
 			itemNumber = originalItemNumber;

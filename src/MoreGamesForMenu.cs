@@ -22,7 +22,7 @@ float	changeIconTimer=15;
 
 	WWW www;
 
-	Dictionary<string, string> ratingDictionary = new Dictionary<string, string> ();
+	Dictionary<string, string> linkDictionary = new Dictionary<string, string> ();
 	// Use this for initialization
 
 
