@@ -57,20 +57,14 @@ public class Rating : MonoBehaviour
 			if (name.Contains ("</string>")) {
 				// The last value runs into the closing tags, so it is cut at the first "</".
 				if (name.Contains ("</dict>")) {
-					int index = name.IndexOf ("</");
-					if (index >= 0) {
-						listValue.Add (name.Substring (0, index).Trim ());
-					}
+					listValue.Add (name.Substring (0, name.IndexOf ("</")).Trim ());
 				} else {
 					listValue.Add (name.Replace ("</string>", string.Empty).Trim ());
 				}
 
 			} else if (name.Contains ("</integer>")) {
 				if (name.Contains ("</dict>")) {
-					int index = name.IndexOf ("</");
-					if (index >= 0) {
-						listValue.Add (name.Substring (0, index).Trim ());
-					}
+					listValue.Add (name.Substring (0, name.IndexOf ("</")).Trim ());
 				} else {
 					listValue.Add (name.Replace ("</integer>", string.Empty).Trim ());
 				}
